@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class HatInfor : MonoBehaviour, IArmor
+{
+    public Armor hatName;
+    private int health;
+    public int maxHealth;
+    public Rigidbody2D r2;
+    public void TakeDamage(Vector2 direction)
+    {
+        health--;
+        if (health <= 0)
+        {
+            Broken(direction);
+        }
+    }
+
+    /// <summary>
+    /// Health and position are reset on enable so a pooled hat returns full and seated on its
+    /// parent.
+    /// </summary>
+    private void OnEnable()
+    {
+        health = maxHealth;
+        transform.localPosition = (new Vector3(0f, 0f, 0f));
+    }
+
+    public void SetHealth(int a)
+    {
+        maxHealth = a;
+        health = maxHealth;
+    }
+
+    /// <summary>
+    /// Detaching and making the body dynamic lets the hat fly off; y is mirrored so it falls
+    /// opposite the hit.
+    /// </summary>
+    public void Broken(Vector2 direction)
+    {
+        transform.parent = null;
+        r2.isKinematic = false;
+        r2.AddForce((new Vector2(direction.x, -direction.y) * 20f));
+        r2.rotation = 30f;
+    }
+    public Armor GetName()
+    {
+        return hatName;
+    }
+
+    /// <summary>
+    /// A flying hat is only hidden once it reaches a wall.
+    /// </summary>
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.tag == "Wall")
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}
