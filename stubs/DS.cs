@@ -1,0 +1,2 @@
+// Stand-in: five scripts say `using DS;` and use nothing from it.
+namespace DS { }
