@@ -158,7 +158,7 @@ public class EnemyFactory : MonoBehaviour , IFactory<EnemyPrefabType>
         float x = Random.Range(0, camSize.x - 6);
         float y = Random.Range(-camSize.y + 6, camSize.y - 6);
         SpearEnemy infor = turn.spear;
-        bool isHasHat = infor.IsHasHelmet();
+        infor.IsHasHelmet();
         GameObject obj = GetObject(EnemyPrefabType.spear);
         obj.transform.position = new Vector3(x, y);
         SpearAI ai = obj.GetComponent<SpearAI>();
@@ -174,7 +174,7 @@ public class EnemyFactory : MonoBehaviour , IFactory<EnemyPrefabType>
         float x = Random.Range(0, camSize.x -6);
         float y = Random.Range(-camSize.y +6, camSize.y - 6);
         BowEnemy infor = turn.bow;
-      bool isHasShield =   infor.IsHasShield();
+      infor.IsHasShield();
         GameObject obj = GetObject(EnemyPrefabType.bow);
         obj.transform.position = new Vector3(x, y);
         ArrowAI ai = obj.GetComponent<ArrowAI>();

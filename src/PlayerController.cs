@@ -1,10 +1,4 @@
 using UnityEngine;
-public enum PlayerMode
-{
-    Single,
-    Left,
-    Right
-}
 public class PlayerController : MonoBehaviour
 {
     //animation and effect

@@ -1,0 +1,6 @@
+/// <summary>
+/// Controller of the right player in a two-player game.
+/// </summary>
+public class RightPlayerController : PlayerController
+{
+}
