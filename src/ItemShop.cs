@@ -47,6 +47,7 @@ public class ItemShop : MonoBehaviour
         }
         cost = spear.cost;
         costText.text = spear.cost.ToString();
+        btnBuy.gameObject.SetActive(true);
         switch (data.state)
         {
             case ItemState.Unlock:
@@ -95,6 +96,7 @@ public class ItemShop : MonoBehaviour
         index = hat.number;
         costText.text = hat.cost.ToString();
         itemState = data.state;
+        btnBuy.gameObject.SetActive(true);
         switch (data.state)
         {
             case ItemState.Unlock:
@@ -142,6 +144,7 @@ public class ItemShop : MonoBehaviour
         index = booster.number;
         costText.text = booster.cost.ToString();
         itemState = data.state;
+        btnBuy.gameObject.SetActive(true);
         switch (data.state)
         {
             case ItemState.Unlock:

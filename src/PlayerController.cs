@@ -1,4 +1,5 @@
 using UnityEngine;
+using DemoObserver;
 public class PlayerController : MonoBehaviour
 {
     //animation and effect
@@ -163,6 +164,7 @@ public class PlayerController : MonoBehaviour
     }
     public void ShootWeapon()
     {
+        this.PostEvent(EventID.OnPlayerShoot);
         // The power flags are checked in this order, and one throw consumes only the first set
         // flag.
         if (PlayerState.isThreePow)
