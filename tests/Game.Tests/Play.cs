@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the scene that the start builds, the way a user does: through the host's commands.
+/// </summary>
+static class Play
+{
+    /// <summary>
+    /// A first start, with no saved progress.
+    /// </summary>
+    public static void Start(int seed = 1)
+    {
+        PlayerPrefs.DeleteAll();
+        PlayerState.isThreePow = PlayerState.isExp = PlayerState.isXuyen = false;
+        IAPButton.StoreAnswersPaid = false;
+        UnityEngine.Random.InitState(seed);
+        Scene.Build();
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (var command in commands)
+            Program.Run(command.Split(' '));
+    }
+
+    public static GameObject Newest(string name)
+    {
+        return Engine.Objects.LastOrDefault(go => go.name == name);
+    }
+
+    public static string Text(string name)
+    {
+        return Newest(name)?.GetComponent<Text>().text;
+    }
+
+    /// <summary>
+    /// Drags back and down, so the spear flies up and forward; returns the spears in flight.
+    /// </summary>
+    public static List<Rigidbody2D> Throw()
+    {
+        Do("drag 300 500 100 400", "wait 0.02");
+        return Engine.Objects.Where(go => go.name == "Spear(Clone)" && go.GetComponent<Collider2D>().enabled).Select(go => go.GetComponent<Rigidbody2D>()).ToList();
+    }
+
+    /// <summary>
+    /// An enemy of one type from the factory, as the spawner asks for it; it wakes on the next frame.
+    /// </summary>
+    public static GameObject Spawn(EnemyPrefabType type, Action<TurnInfor> chances = null)
+    {
+        var turn = new TurnInfor
+        {
+            enemies = new List<EnemyInfor> { new EnemyInfor { type = type, percentExist = 1 } },
+            spear = new SpearEnemy(), bow = new BowEnemy(), staff = new StaffEnemy(), sword = new SwordEnemy(),
+        };
+        chances?.Invoke(turn);
+        return EnemyFactory.instance.GetObject(turn);
+    }
+
+    /// <summary>
+    /// One throw that kills a spear enemy with a head shot, then a bow enemy's arrow in the head.
+    /// </summary>
+    public static void LoseAfterAKill()
+    {
+        Do("click Play");
+        Spawn(EnemyPrefabType.spear);
+        Spawn(EnemyPrefabType.bow);
+        Do("wait 1.1");
+        Throw();
+        Do("hit Spear(Clone) SpearEnemy(Clone)/Head", "hit Arrow(Clone) Player(Clone)/Head");
+    }
+
+    public static string Log(Action act)
+    {
+        var saved = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(saved);
+        }
+        return log.ToString();
+    }
+}
