@@ -134,7 +134,7 @@ public class Bullet : MonoBehaviour
             {
                 // The Rigidbody2D is kept here, so the bullet flies on through the Entity. Every
                 // hit counts as Body.
-                Entity e = collision.GetComponentInParent<Entity>();
+                Entity e = collision.tag == "Apple" ? null : collision.GetComponentInParent<Entity>();
                 if (e != null)
                 {
                     if(!isSatff)
@@ -286,7 +286,7 @@ public class Bullet : MonoBehaviour
 
         else if (!isOnPlayer)
         {
-            Entity e = collision.GetComponentInParent<Entity>();
+            Entity e = collision.tag == "Apple" ? null : collision.GetComponentInParent<Entity>();
             if (e != null)
             {
                 if(!isSatff)
