@@ -43,12 +43,43 @@ static class Play
     }
 
     /// <summary>
-    /// Drags back and down, so the spear flies up and forward; returns the spears in flight.
+    /// Drags (by default back and down, so the spear flies up and forward) and returns the spears
+    /// that this throw sent flying.
     /// </summary>
-    public static List<Rigidbody2D> Throw()
+    public static List<Rigidbody2D> Throw(string drag = "300 500 100 400")
     {
-        Do("drag 300 500 100 400", "wait 0.02");
+        var before = Flying();
+        Do("drag " + drag, "wait 0.02");
+        return Flying().Except(before).ToList();
+    }
+
+    static List<Rigidbody2D> Flying()
+    {
         return Engine.Objects.Where(go => go.name == "Spear(Clone)" && go.GetComponent<Collider2D>().enabled).Select(go => go.GetComponent<Rigidbody2D>()).ToList();
+    }
+
+    public static Transform Child(GameObject parent, string name)
+    {
+        return Child(parent.transform, name);
+    }
+
+    public static Transform Child(Component parent, string name)
+    {
+        for (int i = 0; i < parent.transform.childCount; i++)
+        {
+            if (parent.transform.GetChild(i).name == name)
+                return parent.transform.GetChild(i);
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// A one-player game with only the enemies that the test spawns: the spawner's object is put away.
+    /// </summary>
+    public static void PlayAlone()
+    {
+        Do("click Play");
+        Newest("EnemySpawner").SetActive(false);
     }
 
     /// <summary>
@@ -70,7 +101,7 @@ static class Play
     /// </summary>
     public static void LoseAfterAKill()
     {
-        Do("click Play");
+        PlayAlone();
         Spawn(EnemyPrefabType.spear);
         Spawn(EnemyPrefabType.bow);
         Do("wait 1.1");
