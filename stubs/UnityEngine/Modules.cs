@@ -69,11 +69,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public int played;
-
         public void Play()
         {
-            played++;
         }
     }
 
