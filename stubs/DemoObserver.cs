@@ -9,7 +9,7 @@ namespace DemoObserver
     /// <summary>
     /// Keeps the listeners on an object that creates itself on first use, so they go with the scene.
     /// </summary>
-    public class EventDispatcher : MonoBehaviour
+    internal class EventDispatcher : MonoBehaviour
     {
         static EventDispatcher instance;
         readonly Dictionary<EventID, Action<object>> listeners = new Dictionary<EventID, Action<object>>();
