@@ -337,13 +337,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A deactivated or destroyed behaviour gets OnDisable and loses its coroutines and invokes.
+        /// A deactivated or destroyed behaviour loses its coroutines and invokes; with disable, it gets OnDisable.
         /// </summary>
-        static void Sleep(MonoBehaviour behaviour)
+        static void Sleep(MonoBehaviour behaviour, bool disable = true)
         {
             StopRoutines(behaviour);
             CancelInvokes(behaviour, null);
-            if (behaviour.awoken && behaviour.isEnabled)
+            if (disable && behaviour.awoken && behaviour.isEnabled)
                 Send(behaviour, "OnDisable");
         }
 
@@ -353,12 +353,13 @@ namespace UnityEngine
                 return;
             if (obj is GameObject go)
             {
-                foreach (var each in Hierarchy(go, false))
+                var all = Hierarchy(go, false);
+                foreach (var each in all)
                 {
                     foreach (var component in each.components.ToList())
                         DestroyComponent(component, each.activeInHierarchy);
                 }
-                foreach (var each in Hierarchy(go, false))
+                foreach (var each in all)
                 {
                     each.destroyed = true;
                     objects.Remove(each);
@@ -379,10 +380,7 @@ namespace UnityEngine
                 return;
             if (component is MonoBehaviour behaviour)
             {
-                if (active)
-                    Sleep(behaviour);
-                StopRoutines(behaviour);
-                CancelInvokes(behaviour, null);
+                Sleep(behaviour, active);
                 if (behaviour.awoken)
                     Send(behaviour, "OnDestroy");
             }
