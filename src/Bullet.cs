@@ -93,6 +93,7 @@ public class Bullet : MonoBehaviour
             r2 = gameObject.AddComponent<Rigidbody2D>();
         }
         r2.bodyType = RigidbodyType2D.Dynamic;
+        r2.velocity = Vector2.zero;
         if (!isSatff)
         {
             sr.enabled = false;

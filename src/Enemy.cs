@@ -2,7 +2,7 @@ using UnityEngine;
 using DemoObserver;
 /// <summary>
 /// Entity on every enemy prefab. Each hit posts OnBulletHit, a head hit also OnHeadShot, before
-/// the damage; death pays coin and posts OnEnemyDead.
+/// the damage; death, also by a big explosion, pays coin and posts OnEnemyDead.
 /// </summary>
 public class Enemy : Entity
 {
@@ -32,5 +32,17 @@ public class Enemy : Entity
         UIManager.ins.SetCoinText(coin);
         this.PostEvent(EventID.OnEnemyDead);
         base.Dead();
+    }
+
+    /// <summary>
+    /// A big explosion kills a living enemy, as it kills the player.
+    /// </summary>
+    protected override void OnTriggerEnter2D(Collider2D collision)
+    {
+        base.OnTriggerEnter2D(collision);
+        if (collision.tag.CompareTo("Explosion") == 0 && !isDeath)
+        {
+            Dead();
+        }
     }
 }

@@ -219,7 +219,10 @@ public class JobTests
     {
         Play.Start();
         PlayerState.ins.SetCoin(70);
-        Play.Do("click Play", "click ThreePow");
+        Play.PlayAlone();
+        Assert.Equal("70", Play.Text("CoinScore"));
+        Play.Spawn(EnemyPrefabType.spear);
+        Play.Do("click ThreePow");
         Assert.Equal("50", Play.Text("CoinScore"));
         Assert.Equal(3, Play.Throw().Count);
         Assert.Single(Play.Throw());
@@ -229,8 +232,11 @@ public class JobTests
         Play.Do("hit Spear(Clone) Wall");
         Assert.NotNull(Play.Newest("BigExplosion(Clone)"));
         Assert.False(spear.gameObject.activeSelf);
+        Play.Do("hit BigExplosion(Clone) SpearEnemy(Clone)/Body", "hit BigExplosion(Clone) SpearEnemy(Clone)/Head");
+        Assert.Equal("1", Play.Text("Score"));
+        Assert.Equal(20, PlayerState.ins.GetCoin());
         Play.Do("click XuyenShoot");
-        Assert.Equal("10", Play.Text("CoinScore"));
+        Assert.Equal("20", Play.Text("CoinScore"));
         Assert.False(PlayerState.isXuyen);
     }
 
@@ -410,10 +416,12 @@ public class JobTests
         Play.Start();
         Play.Do("click Play");
         var spear = Play.Throw()[0];
+        var velocity = spear.velocity;
         Play.Do("hit Spear(Clone) Wall");
         Assert.False(spear.gameObject.activeSelf);
         var again = Play.Throw()[0];
         Assert.Same(spear.gameObject, again.gameObject);
+        Assert.Equal(velocity, again.velocity);
         Assert.Single(WeaponFactory.instance.poolers[WeaponType.Spear]);
     }
 }

@@ -55,4 +55,21 @@ public class RuleTests
         Assert.Contains(EnemyPrefabType.spear, pastTheTotal);
         Assert.Equal(EnemyPrefabType.spear, factory.GetEnumType(new TurnInfor { enemies = new List<EnemyInfor>() }));
     }
+
+    [Fact]
+    public void EachRollOfA_TurnGivesTheNextEnemyOneTraitAtMostAndDropsTheLastOne()
+    {
+        var spear = new SpearEnemy { hasHelmet1Percent = 1 };
+        spear.IsHasHelmet();
+        spear.hasHelmet1Percent = 0;
+        spear.hasHelmet2Percent = 1;
+        spear.IsHasHelmet();
+        Assert.False(spear.isHasHelmet1);
+        Assert.True(spear.isHasHelmet2);
+        var staff = new StaffEnemy { canTeleportPercent = 1 };
+        staff.Check();
+        staff.canTeleportPercent = 0;
+        staff.Check();
+        Assert.False(staff.isCanTeleport || staff.isHasShield || staff.isTwoBall);
+    }
 }
