@@ -38,6 +38,7 @@ public class ItemSpawner : MonoBehaviour
     void OnLoad2P()
     {
         enabled = true;
+        StopAllCoroutines();
         StartCoroutine(IESpawnItem());
     }
     IEnumerator IESpawnItem()

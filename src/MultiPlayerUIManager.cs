@@ -109,6 +109,7 @@ public class MultiPlayerUIManager : MonoBehaviour
     //RePlay game
     public void RePlay()
     {
+        Time.timeScale = 1;
         onWinUi.SetActive(false);
         onPauseUI.SetActive(false);
         this.PostEvent(EventID.OnLoad2Player);

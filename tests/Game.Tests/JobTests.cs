@@ -385,14 +385,15 @@ public class JobTests
         Assert.Equal(5, Hearts("Right"));
         Assert.NotNull(Play.Child(Play.Newest("LeftPlayer(Clone)"), "EnergyShield(Clone)"));
         Play.Do("wait 1.1");
-        Play.Throw();
+        Assert.True(Assert.Single(Play.Throw()).velocity.x > 0);
         Play.Do("hit Spear(Clone) RightPlayer(Clone)/Head", "wait 1.52");
         Assert.Equal(4, Hearts("Right"));
         Assert.NotNull(Play.Child(Play.Newest("RightPlayer(Clone)"), "EnergyShield(Clone)"));
         Play.Do("wait 8");
         var heart = Play.Newest("Heart(Clone)").GetComponent<Collider2D>();
-        var spears = Play.Throw("300 500 500 600");
-        Engine.Touch(spears.First(s => s.velocity.x <= 0).GetComponent<Collider2D>(), heart);
+        var spear = Assert.Single(Play.Throw("1700 500 1900 400"));
+        Assert.True(spear.velocity.x < 0);
+        Engine.Touch(spear.GetComponent<Collider2D>(), heart);
         Assert.Equal(5, Hearts("Right"));
         for (int i = 0; i < 5; i++)
         {
@@ -408,6 +409,8 @@ public class JobTests
         Assert.Equal(0, Time.timeScale);
         Play.Do("click Resume");
         Assert.Equal(1, Time.timeScale);
+        Play.Do("click Pause", "click Replay", "wait 1.1");
+        Assert.Null(Play.Child(Play.Newest("LeftPlayer(Clone)"), "EnergyShield(Clone)"));
     }
 
     [Fact]

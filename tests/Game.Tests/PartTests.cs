@@ -60,6 +60,7 @@ public class PartTests
         Play.Start();
         Play.Do("click TwoPlayers", "wait 1.1");
         Play.Throw();
+        Play.Throw("1700 500 1900 400");
         Play.Do("hit Spear(Clone) LeftPlayer(Clone)/Head", "hit Spear(Clone) RightPlayer(Clone)/Head", "wait 8.5");
         var multi = MultiPlayerUIManager.ins;
         Assert.Equal((4, 4), (multi.left, multi.right));
