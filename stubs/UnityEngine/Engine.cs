@@ -1,7 +1,7 @@
 // Not a Unity type: the host's handle on the engine stand-in. It keeps the scene's objects,
 // sends the life cycle messages (Awake, OnEnable, Start, FixedUpdate, Update, OnDisable,
-// OnDestroy) by name, and runs the frame loop: coroutines, Invoke, animation events, deferred
-// Destroy, and the mouse input the host sets.
+// OnDestroy) by name, and runs the frame loop: coroutines, Invoke, animation events (held while
+// time is stopped), deferred Destroy, and the mouse input the host sets.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -104,7 +104,7 @@ namespace UnityEngine
                         Send(behaviour, message);
                 }
             }
-            foreach (var animation in Take(animations, p => p.frame < frame))
+            foreach (var animation in Take(animations, p => p.frame < frame && Time.timeScale > 0))
             {
                 var animator = (Component)animation.target;
                 if (animator && animator.gameObject.activeInHierarchy)
@@ -241,9 +241,13 @@ namespace UnityEngine
             invokes.RemoveAll(p => p.target == owner && (method == null || p.method == method));
         }
 
+        /// <summary>
+        /// A trigger set again before its clip has played plays it once.
+        /// </summary>
         internal static void AddAnimation(Animator animator, string[] messages)
         {
-            animations.Add(new Pending { target = animator, messages = messages, frame = frame });
+            if (!animations.Any(p => p.target == animator && p.messages == messages))
+                animations.Add(new Pending { target = animator, messages = messages, frame = frame });
         }
 
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator body)

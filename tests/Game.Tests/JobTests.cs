@@ -209,6 +209,7 @@ public class JobTests
         Assert.Null(Play.Newest("Sword(Clone)"));
         Play.Do("wait 4.5");
         Assert.True(sword.transform.position.x < controller.transform.position.x + 12);
+        Assert.Single(Engine.Objects, go => go.name == "Sword(Clone)");
         var blade = Play.Newest("Sword(Clone)").GetComponent<Rigidbody2D>();
         Assert.True(Vector2.Angle(blade.velocity, controller.head.position - blade.transform.position) < 0.1f);
         Assert.Equal(20, blade.velocity.magnitude, 3);
@@ -305,11 +306,13 @@ public class JobTests
         Play.Start();
         Play.Do("click Play", "click Pause", "wait 3");
         Assert.Equal(0, Time.timeScale);
+        Assert.Empty(Play.Throw());
         Assert.NotNull(Play.Newest("Resume"));
         Assert.Null(Play.Newest("Score"));
         Assert.DoesNotContain(Engine.Objects, go => go.GetComponent<Enemy>() != null);
         Play.Do("click Resume", "wait 2.1");
         Assert.Equal(1, Time.timeScale);
+        Assert.NotNull(Play.Newest("Spear(Clone)"));
         Assert.Contains(Engine.Objects, go => go.GetComponent<Enemy>() != null);
         var player = Player.ins;
         Play.Do("click Pause", "click Replay");
