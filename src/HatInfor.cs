@@ -6,6 +6,7 @@ public class HatInfor : MonoBehaviour, IArmor
     private int health;
     public int maxHealth;
     public Rigidbody2D r2;
+    private Transform head;
     public void TakeDamage(Vector2 direction)
     {
         health--;
@@ -15,13 +16,21 @@ public class HatInfor : MonoBehaviour, IArmor
         }
     }
 
+    private void Awake()
+    {
+        head = transform.parent;
+    }
+
     /// <summary>
-    /// Health and position are reset on enable so a pooled hat returns full and seated on its
-    /// parent.
+    /// Health, parent and position are reset on enable so a pooled hat, broken or not, returns
+    /// full, still and seated on its parent.
     /// </summary>
     private void OnEnable()
     {
         health = maxHealth;
+        transform.parent = head;
+        r2.isKinematic = true;
+        r2.velocity = Vector2.zero;
         transform.localPosition = (new Vector3(0f, 0f, 0f));
     }
 

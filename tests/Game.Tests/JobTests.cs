@@ -351,6 +351,11 @@ public class JobTests
         var helmet = Player.ins.GetComponent<Inventory>().helmetSprite;
         Assert.True(helmet.gameObject.activeSelf);
         Assert.Equal("LeatherHelmet", helmet.sprite.name);
+        Play.Do("click CloseShop");
+        Play.Throw();
+        Play.Do("hit Spear(Clone) Head/Helmet", "hit Helmet Wall", "click Shop", "click HelmetTab", "click Buy 0", "click Buy 0");
+        Assert.Equal(Play.Child(Player.ins, "Head"), helmet.transform.parent);
+        Assert.True(helmet.GetComponent<HatInfor>().r2.isKinematic);
 
         Play.Do("click BoosterTab", "click Buy 1");
         Assert.Equal(50, PlayerState.ins.GetCoin());
