@@ -419,6 +419,9 @@ public class JobTests
         Assert.Equal(1, Time.timeScale);
         Play.Do("click Pause", "click Replay", "wait 1.1");
         Assert.Null(Play.Child(Play.Newest("LeftPlayer(Clone)"), "EnergyShield(Clone)"));
+        Play.Throw();
+        Play.Do("hit Spear(Clone) RightPlayer(Clone)/Head", "click Pause", "click Replay", "wait 2");
+        Assert.Single(Engine.Objects, go => go.name == "RightPlayer(Clone)");
     }
 
     [Fact]
