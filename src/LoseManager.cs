@@ -78,11 +78,11 @@ public class LoseManager : MonoBehaviour
         // shown.
         RewardBonus();
         coinInGame = UIManager.ins.coinInGame ;
+        // lastBestScore keeps the best from before this run, so LeaderBoard submits only when
+        // this run beat it.
+        lastBestScore = bestScore;
         if(enemyDeadCount > bestScore)
         {
-            // lastBestScore keeps the best from before this run, so LeaderBoard submits only when
-            // this run beat it.
-            lastBestScore = bestScore;
             bestScore = enemyDeadCount;
             PlayerState.ins.SetBestScore(bestScore);
         }
